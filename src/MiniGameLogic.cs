@@ -230,7 +230,7 @@ public class MiniGameLogic : MonoBehaviour
 	
 	virtual protected int CalculateScore()
 	{
-		uint seconds = timer.TimeSpent();
+		uint seconds = (uint)timer.TimeSpent();
 		int score = (int)(maxTime - seconds);
 		return score;
 	}

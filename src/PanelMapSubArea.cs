@@ -9,7 +9,7 @@ public class PanelMapSubArea : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		if (area == SceneManager.Area.NONE)
+		if (area == SceneManager.Area.dummy)
 		{
 			Debug.LogWarning(this.GetType().Name + " value incorrectly set.");
 			return;

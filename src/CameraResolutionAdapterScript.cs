@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Required on the main camera by HiddenItemsPanel.
+public class CameraResolutionAdapterScript : MonoBehaviour
+{
+}

@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The stand-ins hold static state: one test at a time, each from Engine.Reset().
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Builds a scene's objects, components and inspector fields, as its scene file would hold them.
+static class Scene
+{
+	public static GameObject Obj(string name, GameObject parent = null)
+	{
+		GameObject o = new GameObject(name);
+		if (parent != null)
+		{
+			o.transform.parent = parent.transform;
+		}
+		return o;
+	}
+
+	public static T Add<T>(string name = null, GameObject parent = null) where T : Component, new()
+	{
+		return Obj(name ?? typeof(T).Name, parent).AddComponent<T>();
+	}
+
+	public static T With<T>(this Component c) where T : Component, new()
+	{
+		return c.gameObject.AddComponent<T>();
+	}
+
+	// SceneManager (five levels in five areas, index 0 not a level), TextXmlProxy, AudioManager, camera.
+	public static SceneManager Common()
+	{
+		SceneManager m = Add<SceneManager>("SceneManager");
+		m.levelSubAreaNames = new[] { "dummy", "SubArea1", "SubArea2", "SubArea3", "SubArea4", "SubArea5" };
+		m.levelNames = new[] { "dummy", "Level1", "Level2", "Level3", "Level4", "Level5" };
+		m.levelAreas = new[] { SceneManager.Area.dummy, SceneManager.Area.Hotel, SceneManager.Area.Supermarket,
+			SceneManager.Area.Tunnel, SceneManager.Area.PowerPlant, SceneManager.Area.CERNLabs };
+		m.levelLabels = new[] { "", "Lobby", "Aisles", "Rails", "Turbines", "Labs" };
+		Add<TextXmlProxy>().textAsset = new TextAsset(File.ReadAllText("Texts.txt"));
+		Add<AudioManager>().With<AudioSource>();
+		Camera camera = Add<Camera>("Camera");
+		camera.gameObject.tag = "MainCamera";
+		camera.With<CameraResolutionAdapterScript>();
+		return m;
+	}
+
+	public static void Load(string level, Action build = null)
+	{
+		Engine.Scenes[level] = build ?? (() => Common());
+		Application.LoadLevel(level);
+		Engine.Frame(0.02f);
+	}
+
+	public static void Press(IUIObject target, POINTER_INFO.INPUT_EVENT evt = POINTER_INFO.INPUT_EVENT.PRESS)
+	{
+		UIManager.instance.SendInput(evt, target, new Vector3(3, 4, 0));
+	}
+}
