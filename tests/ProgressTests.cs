@@ -39,4 +39,41 @@ public class ProgressTests
 		Assert.False(PlayerID.HasHighscore("Level3"));
 		Assert.False(PlayerID.HasStarsState("Level1"));
 	}
+
+	[Fact]
+	public void ProgressStore()
+	{
+		PanelResetConfirmation reset = null;
+		Scene.Load("Level1", () =>
+		{
+			Scene.Common();
+			reset = Scene.Add<PanelResetConfirmation>();
+			reset.With<UIBistateInteractivePanel>().Reveal();
+		});
+		PlayerID.SaveHighscore("Level1", 80);
+		PlayerID.SaveStarsState("Level1", Score.StarsState.TwoStars);
+		PlayerID.SetLocked("Level2", false);
+		PlayerID.SetVisited("SubArea1", true);
+		PlayerID.SetIntroductionViewed(true);
+		Assert.Equal(80, PlayerID.GetHighscore("Level1"));
+		Assert.True(PlayerID.WasFinished("Level1"));
+		Assert.False(PlayerID.IsLocked("Level2"));
+		Assert.True(PlayerID.WasVisited("SubArea1"));
+		Assert.True(PlayerID.WasIntroductionViewed());
+		Assert.Equal("Level1", PlayerID.GetLastScene());
+
+		AudioManager.Instance.StoreMusicVolume(0.3f);
+		AudioManager.Instance.StoreSoundFXVolume(0.6f);
+		AudioManager.Instance.StoreSoundOn(false);
+		Purchase.SetBlocked(true);
+		reset.Yes();
+
+		Assert.False(PlayerID.HasHighscore("Level1") || PlayerID.HasStarsState("Level1") || PlayerID.HasLocked("Level2"));
+		Assert.False(PlayerID.HasVisited("SubArea1") || PlayerID.HasIntroductionViewed() || PlayerID.HasLastScene());
+		Assert.Equal(0.3f, AudioManager.Instance.LoadMusicVolume());
+		Assert.Equal(0.6f, AudioManager.Instance.LoadSoundFXVolume());
+		Assert.False(AudioManager.Instance.LoadSoundOn());
+		Assert.True(Purchase.IsBlocked());
+		Assert.Equal(UIBistateInteractivePanel.STATE.OUT, reset.GetComponent<UIBistateInteractivePanel>().State);
+	}
 }

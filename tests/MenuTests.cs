@@ -1,0 +1,132 @@
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	public MenuTests()
+	{
+		Engine.Reset();
+	}
+
+	[Fact]
+	public void SoundOptions()
+	{
+		UISlider music = null, fx = null;
+		UIStateToggleBtn checkbox = null;
+		SoundFX sound = null;
+		System.Action build = () =>
+		{
+			Scene.Common();
+			sound = Scene.Add<SoundFX>();
+			sound.With<AudioSource>();
+			music = Scene.Add<UISlider>("Music");
+			music.With<SliderAmbientSound>();
+			fx = Scene.Add<UISlider>("FX");
+			fx.With<SliderSoundFX>().changeSound = sound;
+			checkbox = Scene.Add<UIStateToggleBtn>("Sound");
+			checkbox.stateNames = new[] { "On", "Off" };
+			checkbox.With<SoundCheckbox>();
+		};
+		Scene.Load("Options", build);
+		AudioManager manager = AudioManager.Instance;
+		manager.StoreMusicVolume(0.4f);
+		manager.StoreSoundFXVolume(0.5f);
+		manager.StoreSoundOn(false);
+		Scene.Load("Options", build);
+		Assert.Same(manager, AudioManager.Instance);
+		Assert.Equal(0.4f, music.Value);
+		Assert.Equal(0.5f, fx.Value);
+		Assert.Equal(1, checkbox.StateNum);
+		Assert.Equal(0.5f, sound.SoundAudioSource.volume);
+
+		music.Value = 0.2f;
+		Assert.Equal(0.2f, manager.GetComponent<AudioSource>().volume);
+		fx.Value = 0.7f;
+		Scene.Press(fx, POINTER_INFO.INPUT_EVENT.RELEASE);
+		Assert.Equal(0.7f, sound.SoundAudioSource.volume);
+		Assert.True(sound.SoundAudioSource.isPlaying);
+		Scene.Press(checkbox);
+		Assert.Equal(1.0f, AudioListener.volume);
+		Assert.Equal(0.2f, manager.LoadMusicVolume());
+		Assert.Equal(0.7f, manager.LoadSoundFXVolume());
+		Assert.True(manager.LoadSoundOn());
+
+		Camera.main.transform.position = new Vector3(1, 2, 3);
+		sound.Play();
+		Assert.Equal(3, sound.transform.position.z);
+
+		// A new AudioManager applies the stored settings.
+		manager.StoreSoundOn(false);
+		Object.Destroy(manager.gameObject);
+		Scene.Load("Options", build);
+		Assert.Equal(0.2f, AudioManager.Instance.GetComponent<AudioSource>().volume);
+		Assert.Equal(0.0f, AudioListener.volume);
+	}
+
+	[Fact]
+	public void PurchasePanels()
+	{
+		PanelPurchaseFailed failed = null;
+		PanelPurchaseSuccess success = null;
+		PanelSubAreaStory story = null;
+		PurchaseTimer timer = null;
+		System.Action build = () =>
+		{
+			Scene.Common();
+			story = Scene.Add<PanelSubAreaStory>();
+			story.With<UIBistateInteractivePanel>();
+			story.text = Scene.Add<SpriteText>();
+			story.onlyShowIfUnblocked = true;
+			failed = Scene.Add<PanelPurchaseFailed>();
+			failed.With<UIBistateInteractivePanel>();
+			failed._spriteText = Scene.Add<SpriteText>();
+			failed.textTimedOut = "Timed out";
+			success = Scene.Add<PanelPurchaseSuccess>();
+			success.With<UIBistateInteractivePanel>();
+			success._spriteText = Scene.Add<SpriteText>();
+			success.panelPurchaseInputBlock = Scene.Add<UIBistateInteractivePanel>();
+			success.textPurchaseSuccess = "Thank you";
+			PanelProcessingPurchase processing = Scene.Add<PanelProcessingPurchase>();
+			processing.With<UIBistateInteractivePanel>();
+			timer = processing.With<PurchaseTimer>();
+			PanelPurchase purchase = Scene.Add<PanelPurchase>();
+			purchase.With<UIBistateInteractivePanel>();
+			purchase.panelProcessingPurchase = processing;
+			purchase.panelRestoringPurchase = Scene.Add<PanelRestoringPurchase>();
+			purchase.panelPurchaseFailed = failed;
+			purchase.panelPurchaseInputBlock = success.panelPurchaseInputBlock;
+			purchase.panelSubAreaStory = story;
+		};
+		Scene.Load("SubArea5", build);
+		Assert.Equal(UIBistateInteractivePanel.STATE.IN, story.GetComponent<UIBistateInteractivePanel>().State);
+		Assert.Equal(TextXmlProxy.Instance.GetSubAreaStory(5), story.text.Text);
+		Scene.Load("SubArea5", build);
+		Assert.Equal(UIBistateInteractivePanel.STATE.OUT, story.GetComponent<UIBistateInteractivePanel>().State);
+
+		int timeUps = 0;
+		timer.CountDownSeconds = 2;
+		timer.SetTimeIsUpDelegate(() => timeUps++);
+		timer.StartTimer();
+		Engine.Frame(1.5f);
+		Assert.Equal(0, timeUps);
+		Engine.Frame(1.0f);
+		Engine.Frame(1.0f);
+		Assert.Equal(1, timeUps);
+		Assert.True(timer.HasTimedOut);
+
+		success.UseTextPurchaseSuccess();
+		Assert.Equal("Thank you", success._spriteText.Text);
+		success.Reveal();
+		success.panelPurchaseInputBlock.Reveal();
+		Scene.Press(success.GetComponent<UIBistateInteractivePanel>());
+		Assert.Equal(UIBistateInteractivePanel.STATE.OUT, success.panelPurchaseInputBlock.State);
+
+		failed.UseTextTimedOut();
+		Assert.Equal("Timed out", failed._spriteText.Text);
+		failed.Reveal();
+		Scene.Press(failed.GetComponent<UIBistateInteractivePanel>());
+		Assert.True(GameObject.Find("Loading(Clone)"));
+		Engine.Frame(0.02f);
+		Assert.Equal("Map", Application.loadedLevelName);
+	}
+}
