@@ -129,4 +129,119 @@ public class MenuTests
 		Engine.Frame(0.02f);
 		Assert.Equal("Map", Application.loadedLevelName);
 	}
+
+	[Fact]
+	public void SubArea()
+	{
+		PanelSubArea panel = null;
+		PanelSubAreaStory story = null;
+		UIBtnLoadScene back = null, forward = null, level = null;
+		PanelContextMenu menu = null;
+		bool onlyShowIfUnblocked = false;
+		System.Action build = () =>
+		{
+			Scene.Common();
+			panel = Scene.Add<PanelSubArea>();
+			panel.areaLabel = Scene.Add<SpriteText>();
+			panel.levelLabel = Scene.Add<SpriteText>();
+			panel.scoreStars = Scene.Add<PackedSprite>();
+			story = Scene.Add<PanelSubAreaStory>();
+			story.With<UIBistateInteractivePanel>();
+			story.text = Scene.Add<SpriteText>();
+			story.onlyShowIfUnblocked = onlyShowIfUnblocked;
+			back = Scene.Add<UIBtnLoadScene>("Back");
+			back.With<ButtonMoveSubArea>().direction = ButtonMoveSubArea.DIRECTION.Backward;
+			forward = Scene.Add<UIBtnLoadScene>("Forward");
+			forward.With<ButtonMoveSubArea>();
+			level = Scene.Add<UIBtnLoadScene>("Level");
+			level.With<ButtonLevel>();
+			menu = Scene.Add<PanelContextMenu>();
+			menu.With<UIBistateInteractivePanel>();
+			menu.panelMenuOptions = Scene.Add<UIBistateInteractivePanel>();
+			menu.panelBackpack = Scene.Add<UIBistateInteractivePanel>();
+		};
+		System.Func<bool> storyShown = () => story.GetComponent<UIBistateInteractivePanel>().State == UIBistateInteractivePanel.STATE.IN;
+		PlayerID.SetLocked("Level2", false);
+		PlayerID.SaveStarsState("Level2", Score.StarsState.TwoStars);
+		Engine.Scenes["SubArea1"] = build;
+		Scene.Load("SubArea2", build);
+		Assert.Equal("Supermarket", panel.areaLabel.Text);
+		Assert.Equal("Aisles", panel.levelLabel.Text);
+		Assert.Equal("2", panel.scoreStars.CurrentAnim);
+		Assert.Equal(TextXmlProxy.Instance.GetSubAreaStory(2), story.text.Text);
+		Assert.True(storyShown());
+		Assert.True(back.controlIsEnabled);
+		Assert.False(forward.controlIsEnabled);
+
+		menu.Reveal();
+		menu.Continue();
+		Assert.Equal(UIBistateInteractivePanel.STATE.OUT, menu.GetComponent<UIBistateInteractivePanel>().State);
+		menu.Options();
+		menu.Backpack();
+		Assert.Equal(UIBistateInteractivePanel.STATE.IN, menu.panelMenuOptions.State);
+		Assert.Equal(UIBistateInteractivePanel.STATE.IN, menu.panelBackpack.State);
+		menu.MainMenu();
+		Engine.Frame(0.02f);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+
+		Scene.Load("SubArea2", build);
+		Assert.False(storyShown());
+
+		Scene.Press(back);
+		Engine.Frame(0.02f);
+		Assert.Equal("SubArea1", Application.loadedLevelName);
+		Assert.False(back.controlIsEnabled);
+		Assert.True(forward.controlIsEnabled);
+		Scene.Press(level);
+		Engine.Frame(0.02f);
+		Assert.Equal("Level1", Application.loadedLevelName);
+
+		PlayerID.SetVisited("SubArea2", false);
+		onlyShowIfUnblocked = true;
+		Scene.Load("SubArea2", build);
+		Assert.False(storyShown());
+		Purchase.SetBlocked(true);
+		Scene.Load("SubArea2", build);
+		Assert.False(storyShown());
+		Purchase.SetBlocked(false);
+		Scene.Load("SubArea2", build);
+		Assert.True(storyShown());
+	}
+
+	[Fact]
+	public void Backpack()
+	{
+		PanelBackpack backpack = null;
+		System.Action build = () =>
+		{
+			Scene.Common();
+			backpack = Scene.Add<PanelBackpack>();
+			backpack.itemButtons = new UIRadioBtn[5];
+			for (int i = 0; i < 5; i++)
+			{
+				backpack.itemButtons[i] = Scene.Add<UIRadioBtn>();
+			}
+			backpack.itemSpriteText = Scene.Add<SpriteText>();
+			backpack.itemDetail = Scene.Add<PackedSprite>();
+			backpack.itemButtonPressedSound = Scene.Add<AudioSource>().With<SoundFX>();
+			backpack.buttonBack = Scene.Add<UIButton>();
+			backpack.noItemPressedString = "Pick an item";
+		};
+		Scene.Load("SubArea1", build);
+		Assert.Equal("", backpack.itemSpriteText.Text);
+		Assert.False(backpack.itemButtons[0].controlIsEnabled);
+
+		PlayerID.SaveStarsState("Level2", Score.StarsState.OneStar);
+		Scene.Load("SubArea1", build);
+		Assert.Equal("Pick an item", backpack.itemSpriteText.Text);
+		Assert.False(backpack.itemButtons[0].controlIsEnabled);
+		Assert.True(backpack.itemButtons[1].controlIsEnabled);
+		Scene.Press(backpack.itemButtons[1]);
+		Assert.Equal(TextXmlProxy.Instance.GetItemText(2), backpack.itemSpriteText.Text);
+		Assert.Equal("1", backpack.itemDetail.CurrentAnim);
+		Assert.False(backpack.itemDetail.IsHidden());
+		Scene.Press(backpack.buttonBack);
+		Assert.True(backpack.itemDetail.IsHidden());
+		Assert.Equal("Pick an item", backpack.itemSpriteText.Text);
+	}
 }

@@ -76,4 +76,20 @@ public class ProgressTests
 		Assert.True(Purchase.IsBlocked());
 		Assert.Equal(UIBistateInteractivePanel.STATE.OUT, reset.GetComponent<UIBistateInteractivePanel>().State);
 	}
+
+	[Fact]
+	public void GameTexts()
+	{
+		Scene.Load("MainMenu");
+		TextXmlProxy texts = TextXmlProxy.Instance;
+		TextXmlProxy second = null;
+		Scene.Load("Map", () => second = Scene.Add<TextXmlProxy>());
+		Assert.False(second);
+		Assert.Same(texts, TextXmlProxy.Instance);
+		Assert.Equal("The hotel lights went out. Find what the last guest left behind.", texts.GetSubAreaStory(1));
+		Assert.StartsWith("You won the lab badge", texts.GetBackpackItemWinText(5));
+		Assert.StartsWith("Fuse:", texts.GetItemText(4));
+		Assert.StartsWith("Something strange", texts.GetIntroductionText(1));
+		Assert.StartsWith("You found out", texts.GetConclusionText(1));
+	}
 }

@@ -66,9 +66,10 @@ namespace UnityEngine
 			}
 		}
 
-		// Forgets all objects (destroyed, as Unity leaves them), PlayerPrefs, time and the pending load.
+		// Forgets the scenes, all objects (destroyed), PlayerPrefs, time and the pending load.
 		public static void Reset()
 		{
+			Scenes.Clear();
 			foreach (GameObject o in objects.ToArray())
 			{
 				Object.Destroy(o);
