@@ -57,4 +57,57 @@ static class Scene
 	{
 		UIManager.instance.SendInput(evt, target, new Vector3(3, 4, 0));
 	}
+
+	public static SpriteText Text(string text)
+	{
+		SpriteText spriteText = Add<SpriteText>();
+		spriteText.Text = text;
+		return spriteText;
+	}
+
+	public static UIBistateInteractivePanel Panel(string name, bool dismissable = true)
+	{
+		UIBistateInteractivePanel panel = Add<UIBistateInteractivePanel>(name);
+		panel.dismissable = dismissable;
+		return panel;
+	}
+
+	public static bool Shown(UIBistateInteractivePanel panel)
+	{
+		return panel.State == UIBistateInteractivePanel.STATE.IN;
+	}
+
+	// The common parts, then the panels, timer and buttons that MiniGameLogic and PanelEndMiniGame check for.
+	public static T MiniGame<T>() where T : MiniGameLogic, new()
+	{
+		Common();
+		T logic = Add<T>("MiniGameLogic");
+		logic.instructionsPanel = Panel("Instructions");
+		logic.blockInputButton = Add<UIActionBtn>();
+		logic.timer = Add<SpriteText>("Timer").With<TimerScript>();
+		logic.timer.soundDropping = Add<AudioSource>().With<SoundFX>();
+		logic.timer.droppingSpeed = 10;
+		logic.panelMenuMiniGame = Panel("Menu").With<PanelMenuMiniGame>();
+		logic.panelMenuOptions = Panel("Options");
+		logic.panelMenuConfirmation = Panel("Confirmation").With<PanelConfirmationMenuMiniGame>();
+		logic.panelBackpackItemWin = Panel("ItemWin");
+		PanelBackpackItemWin itemWin = logic.panelBackpackItemWin.With<PanelBackpackItemWin>();
+		itemWin.itemIcon = Add<PackedSprite>();
+		itemWin.text = Text("");
+		PanelEndMiniGame end = logic.panelEnd = Panel("End").With<PanelEndMiniGame>();
+		end.buttonNextLevelSubArea = Add<UIBtnLoadScene>("Next").With<ButtonNextLevelSubArea>();
+		end.winTitle = "Well done!";
+		end.timeIsUpTitle = "Time is up!";
+		end.titleText = Text("");
+		end.scoreText = Text("Score:");
+		end.timeText = Text("Time:");
+		end.highscoreText = Text("Highscore:");
+		end.highscoreBadgeText = Text("New highscore!");
+		end.highscoreBadgeText.Hide(true);
+		end.highscoreBadgeSprite = Add<PackedSprite>();
+		end.highscoreBadgeSprite.Hide(true);
+		end.scoreStarsSprite = Add<PackedSprite>();
+		end.highscoreStarsSprite = Add<PackedSprite>();
+		return logic;
+	}
 }
