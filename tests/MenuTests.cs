@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -243,5 +244,86 @@ public class MenuTests
 		Scene.Press(backpack.buttonBack);
 		Assert.True(backpack.itemDetail.IsHidden());
 		Assert.Equal("Pick an item", backpack.itemSpriteText.Text);
+	}
+
+	[Fact]
+	public void Map()
+	{
+		MapAreas map = null;
+		ButtonSubArea[] buttons = new ButtonSubArea[6];
+		PanelMapSubArea tunnels = null;
+		PlayerID.SetLocked("Level2", false);
+		PlayerID.SaveStarsState("Level2", Score.StarsState.TwoStars);
+		PlayerID.SetLocked("Level4", false);
+		Scene.Load("Map", () =>
+		{
+			Scene.Common();
+			map = Scene.Add<MapAreas>();
+			map.areaButtons = new UIPanelTab[6];
+			for (int i = 0; i < 6; i++)
+			{
+				map.areaButtons[i] = Scene.Add<UIPanelTab>("Area" + i);
+				map.areaButtons[i].stateNames = new[] { "False", "True" };
+				map.areaButtons[i].panel = Scene.Panel("PanelArea" + i, false);
+				map.areaButtons[i].With<ButtonArea>();
+				buttons[i] = Scene.Add<UIBtnLoadScene>().With<ButtonSubArea>();
+				buttons[i].subAreaNumber = i;
+				buttons[i].scoreStars = Scene.Add<PackedSprite>();
+			}
+			tunnels = Scene.Add<PanelMapSubArea>();
+			tunnels.area = SceneManager.Area.Tunnel;
+			tunnels.areaLabel = Scene.Text("");
+		});
+		Assert.Equal(new[] { false, false, true, true, true }, map.areaButtons.Skip(1).Select(b => b.IsHidden()));
+		Assert.Equal("Tunnels", tunnels.areaLabel.Text);
+		UIBtnLoadScene second = buttons[2].GetComponent<UIBtnLoadScene>(), third = buttons[3].GetComponent<UIBtnLoadScene>();
+		Assert.Equal("2", second.Text);
+		Assert.Equal("2", buttons[2].scoreStars.CurrentAnim);
+		Assert.Equal("0", buttons[3].scoreStars.CurrentAnim);
+		Assert.True(second.controlIsEnabled);
+		Assert.False(third.controlIsEnabled);
+
+		UIPanelTab hotel = map.areaButtons[1];
+		Scene.Press(hotel);
+		Assert.True(Scene.Shown(hotel.panel));
+		Assert.Equal("True", hotel.StateName);
+		Scene.Press(null);
+		Assert.False(Scene.Shown(hotel.panel));
+		Assert.Equal("False", hotel.StateName);
+
+		Scene.Press(third);
+		Engine.Frame(0.02f);
+		Assert.Equal("Map", Application.loadedLevelName);
+		Scene.Press(second);
+		Engine.Frame(0.02f);
+		Assert.Equal("SubArea2", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void ColliderWorld()
+	{
+		PanelTextColliderWorld panel = null;
+		Scene.Load(SceneManager.COLLIDER_WORLD_SCENE_NAME, () =>
+		{
+			panel = Scene.Add<PanelTextColliderWorld>();
+			panel.characterThumbnails = new[] { Scene.Add<UIButton>(), Scene.Add<UIButton>() };
+			panel.characterTexts = new[] { new TextAsset("The physicist"), new TextAsset("The guard") };
+			panel.synopsisThumbnail = Scene.Add<UIButton>();
+			panel.synopsisText = new TextAsset("The story so far");
+			panel.facebookButton = Scene.Add<UIButton>();
+			panel.textStory = Scene.Text("");
+		});
+		Assert.Equal("The story so far", panel.textStory.Text);
+		Scene.Press(panel.characterThumbnails[1]);
+		Assert.Equal("The guard", panel.textStory.Text);
+		Scene.Press(panel.synopsisThumbnail);
+		Assert.Equal("The story so far", panel.textStory.Text);
+
+		System.IO.TextWriter console = System.Console.Out;
+		System.IO.StringWriter printed = new System.IO.StringWriter();
+		System.Console.SetOut(printed);
+		Scene.Press(panel.facebookButton);
+		System.Console.SetOut(console);
+		Assert.Contains(panel.facebookWebsite, printed.ToString());
 	}
 }

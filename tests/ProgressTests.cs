@@ -38,6 +38,12 @@ public class ProgressTests
 		m.ClearHighscores();
 		Assert.False(PlayerID.HasHighscore("Level3"));
 		Assert.False(PlayerID.HasStarsState("Level1"));
+
+		Purchase.SetBlocked(true);
+		PlayerID.SetVisited("SubArea5", true);
+		m.UnlockAllLevels();
+		m.UnvisitAllSubAreas();
+		Assert.False(PlayerID.IsLocked("Level5") || Purchase.IsBlocked() || PlayerID.WasVisited("SubArea5"));
 	}
 
 	[Fact]
