@@ -66,7 +66,8 @@ namespace UnityEngine
 			}
 		}
 
-		// Forgets the scenes, all objects (destroyed), PlayerPrefs, time and the pending load.
+		// Forgets the scenes, all objects (destroyed, and with them their UI listeners), PlayerPrefs,
+		// time and the pending load.
 		public static void Reset()
 		{
 			Scenes.Clear();
