@@ -15,10 +15,10 @@ static class Program
 		return gameObject.AddComponent<T>();
 	}
 
-	static T Panel<T>(string name) where T : Component, new()
+	static UIBistateInteractivePanel Panel(string name)
 	{
-		T panel = Add<T>(name);
-		panel.gameObject.AddComponent<UIBistateInteractivePanel>().dismissable = true;
+		UIBistateInteractivePanel panel = Add<UIBistateInteractivePanel>(name);
+		panel.dismissable = true;
 		return panel;
 	}
 
@@ -48,20 +48,20 @@ static class Program
 		Add<Camera>("Camera").gameObject.tag = "MainCamera";
 
 		MemoryGameLogicScript logic = Add<MemoryGameLogicScript>("MemoryGameLogic");
-		logic.instructionsPanel = Panel<UIBistateInteractivePanel>("Instructions").GetComponent<UIBistateInteractivePanel>();
+		logic.instructionsPanel = Panel("Instructions");
 		logic.blockInputButton = Add<UIActionBtn>("BlockInput");
 		logic.timer = Add<TimerScript>("Timer");
 		logic.timer.gameObject.AddComponent<SpriteText>();
 		logic.timer.soundDropping = Add<AudioSource>("Dropping").gameObject.AddComponent<SoundFX>();
-		logic.panelMenuMiniGame = Panel<PanelMenuMiniGame>("Menu");
-		logic.panelMenuOptions = Panel<UIBistateInteractivePanel>("Options").GetComponent<UIBistateInteractivePanel>();
-		logic.panelMenuConfirmation = Panel<PanelConfirmationMenuMiniGame>("Confirmation");
-		PanelBackpackItemWin itemWin = Panel<PanelBackpackItemWin>("ItemWin");
+		logic.panelMenuMiniGame = Panel("Menu").gameObject.AddComponent<PanelMenuMiniGame>();
+		logic.panelMenuOptions = Panel("Options");
+		logic.panelMenuConfirmation = Panel("Confirmation").gameObject.AddComponent<PanelConfirmationMenuMiniGame>();
+		logic.panelBackpackItemWin = Panel("ItemWin");
+		PanelBackpackItemWin itemWin = logic.panelBackpackItemWin.gameObject.AddComponent<PanelBackpackItemWin>();
 		itemWin.itemIcon = Add<PackedSprite>("ItemIcon");
 		itemWin.text = Text("");
-		logic.panelBackpackItemWin = itemWin.GetComponent<UIBistateInteractivePanel>();
 
-		PanelEndMiniGame end = Panel<PanelEndMiniGame>("End");
+		PanelEndMiniGame end = Panel("End").gameObject.AddComponent<PanelEndMiniGame>();
 		end.buttonNextLevelSubArea = Add<UIBtnLoadScene>("Next").gameObject.AddComponent<ButtonNextLevelSubArea>();
 		end.winTitle = "Well done!";
 		end.timeIsUpTitle = "Time is up!";
