@@ -107,6 +107,7 @@ public class DifferencesFlash : MonoBehaviour
 		if (_state == DifferencesFlash.StateFlash.PastInitial)
 		{
 			_toggleTimer.StartTimer();
+			_state = StateFlash.Past;
 		}
 	}
 

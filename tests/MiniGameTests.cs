@@ -174,7 +174,7 @@ public class MiniGameTests
 			Scene.Load("Level1", build);
 			UIStateToggleBtn[] all = set.GetComponentsInChildren<UIStateToggleBtn>();
 			Assert.Equal(new float[] { 0, 1, 2, 3, 4, 5 }, all.Select(b => b.transform.position.x).OrderBy(x => x));
-			moved = all.Any(b => b.name != "" + b.transform.position.x);
+			moved = all.Any(b => b.gameObject.name != "" + b.transform.position.x);
 		}
 		Assert.True(moved);
 
@@ -241,7 +241,12 @@ public class MiniGameTests
 		Assert.False(hint.controlIsEnabled);
 
 		Scene.Press(logic.instructionsPanel);
-		Engine.Frame(5.1f);
+		Engine.Frame(1.0f);
+		logic.ReactMenuButtonPressed();
+		Engine.Frame(10.0f);
+		Assert.Equal(DifferencesFlash.TIME_TEXT_PAST_STRING, flashText.Text);
+		logic.panelMenuMiniGame.Continue();
+		Engine.Frame(4.1f);
 		Assert.Equal(DifferencesFlash.TIME_TEXT_PRESENT_STRING, flashText.Text);
 		Assert.Equal("Active", hint.StateName);
 		Assert.True(hint.controlIsEnabled);
@@ -249,10 +254,6 @@ public class MiniGameTests
 		Assert.Equal("Cooling Down", hint.StateName);
 		Assert.Equal(DifferencesFlash.TIME_TEXT_PAST_STRING, flashText.Text);
 
-		logic.ReactMenuButtonPressed();
-		Engine.Frame(10.0f);
-		Assert.Equal(DifferencesFlash.TIME_TEXT_PAST_STRING, flashText.Text);
-		logic.panelMenuMiniGame.Continue();
 		Engine.Frame(5.1f);
 		Assert.Equal(DifferencesFlash.TIME_TEXT_PRESENT_STRING, flashText.Text);
 		Assert.Equal("Active", hint.StateName);
