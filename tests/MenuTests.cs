@@ -161,7 +161,7 @@ public class MenuTests
 			menu.panelMenuOptions = Scene.Add<UIBistateInteractivePanel>();
 			menu.panelBackpack = Scene.Add<UIBistateInteractivePanel>();
 		};
-		System.Func<bool> storyShown = () => story.GetComponent<UIBistateInteractivePanel>().State == UIBistateInteractivePanel.STATE.IN;
+		System.Func<bool> storyShown = () => Scene.Shown(story.GetComponent<UIBistateInteractivePanel>());
 		PlayerID.SetLocked("Level2", false);
 		PlayerID.SaveStarsState("Level2", Score.StarsState.TwoStars);
 		Engine.Scenes["SubArea1"] = build;

@@ -7,6 +7,7 @@ public abstract class UIControl : SpriteBase, IUIObject
 {
 	public bool controlIsEnabled = true;
 	InputDelegate _inputDelegates;
+	ValueChangedDelegate _valueChangedDelegates;
 
 	public string Text { get; set; }
 
@@ -29,6 +30,19 @@ public abstract class UIControl : SpriteBase, IUIObject
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.PRESS && controlIsEnabled)
 		{
 			React();
+		}
+	}
+
+	public void AddValueChangedDelegate(ValueChangedDelegate valueChangedDelegate)
+	{
+		_valueChangedDelegates += valueChangedDelegate;
+	}
+
+	protected void ValueChanged()
+	{
+		if (_valueChangedDelegates != null)
+		{
+			_valueChangedDelegates(this);
 		}
 	}
 
@@ -64,7 +78,6 @@ public class UIStateToggleBtn : UIControl
 	public string[] stateNames = new string[0];
 	public AudioSource soundToPlay;
 	int _state;
-	ValueChangedDelegate _valueChangedDelegates;
 	AnimCompleteDelegate _animCompleteDelegate;
 
 	public int StateNum
@@ -102,11 +115,6 @@ public class UIStateToggleBtn : UIControl
 		SetState((_state + 1) % stateNames.Length);
 	}
 
-	public void AddValueChangedDelegate(ValueChangedDelegate valueChangedDelegate)
-	{
-		_valueChangedDelegates += valueChangedDelegate;
-	}
-
 	public void SetAnimCompleteDelegate(AnimCompleteDelegate animCompleteDelegate)
 	{
 		_animCompleteDelegate = animCompleteDelegate;
@@ -115,10 +123,7 @@ public class UIStateToggleBtn : UIControl
 	protected override void React()
 	{
 		ToggleState();
-		if (_valueChangedDelegates != null)
-		{
-			_valueChangedDelegates(this);
-		}
+		ValueChanged();
 	}
 }
 
@@ -136,7 +141,6 @@ public class UIPanelTab : UIStateToggleBtn
 public class UISlider : UIControl
 {
 	float _value;
-	ValueChangedDelegate _valueChangedDelegates;
 
 	// Set by the host when the knob is dragged.
 	public float Value
@@ -145,16 +149,8 @@ public class UISlider : UIControl
 		set
 		{
 			_value = value;
-			if (_valueChangedDelegates != null)
-			{
-				_valueChangedDelegates(this);
-			}
+			ValueChanged();
 		}
-	}
-
-	public void AddValueChangedDelegate(ValueChangedDelegate valueChangedDelegate)
-	{
-		_valueChangedDelegates += valueChangedDelegate;
 	}
 }
 
