@@ -15,7 +15,7 @@ public class DifferenceSetScript : MonoBehaviour
 		if (numberDifferencesToBeFound > _differenceButtons.Length)
 		{
 			Debug.LogWarning(this.GetType().Name + " not enough difference buttons.");
-
+			numberDifferencesToBeFound = _differenceButtons.Length;
 		}
 		ShuffleDifferences();
 		uint differenceButtonNumber = 0;

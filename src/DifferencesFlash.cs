@@ -87,7 +87,7 @@ public class DifferencesFlash : MonoBehaviour
 		if (_inputBlock.StateName == PRESENT_STATE_NAME)
 		{
 			_state = StateFlash.Present;
-			_differencesGameLogic.differenceSetScript.UnHideDifferences();
+			_differencesGameLogic.differenceSetScript.HideDifferences();
 			timeText.Text = TIME_TEXT_PRESENT_STRING;
 
 			_differencesGameLogic.ReactFlashToPresent();
@@ -95,7 +95,7 @@ public class DifferencesFlash : MonoBehaviour
 		else
 		{
 			_state = StateFlash.Past;
-			_differencesGameLogic.differenceSetScript.HideDifferences();
+			_differencesGameLogic.differenceSetScript.UnHideDifferences();
 			timeText.Text = TIME_TEXT_PAST_STRING;
 			
 			_toggleTimer.StartTimer();

@@ -153,7 +153,7 @@ public class TextXmlProxy : MonoBehaviour
     protected void LoadParameterLine(string line)
 	{
 		// Split line
-		string[] separatedString = line.Split(SPLIT_CHARACTERS);
+		string[] separatedString = line.Split(SPLIT_CHARACTERS, 2);
 		
 		// Parameter name is the first one
 		string parameterName = separatedString[0];
