@@ -21,7 +21,7 @@ public class ButtonYes : MonoBehaviour
 			return;
 		}
 		
-		SceneManager sceneManager = gObject.GetComponent<SceneManager>() as SceneManager;
+		SceneManager sceneManager = gObject.GetComponent<SceneManager>();
 		uint levelNumber = sceneManager.GetCurrentLevelNumber();
 		string levelName = sceneManager.levelSubAreaNames[levelNumber];
 		_UIButton.scene = levelName;

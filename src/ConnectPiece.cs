@@ -38,7 +38,7 @@ public class ConnectPiece : MonoBehaviour
     
     // A piece is in correct orientation if
     // the current orientation equals the solution orientation
-    public System.Boolean IsInSolutionOrientation
+    public bool IsInSolutionOrientation
     {
         get
         {

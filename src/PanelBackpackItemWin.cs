@@ -21,7 +21,7 @@ public class PanelBackpackItemWin : MonoBehaviour
 			Debug.LogWarning("SceneManager not defined in scene.");
 			return;
 		}
-		SceneManager sceneManager = gObject.GetComponent<SceneManager>() as SceneManager;
+		SceneManager sceneManager = gObject.GetComponent<SceneManager>();
 		uint levelNumber = sceneManager.GetCurrentLevelNumber();
 		
 		// Set appropriate item

@@ -29,7 +29,6 @@ public class PanelMapSubArea : MonoBehaviour
 		}
 		SceneManager sceneManager = sceneManagerGameObject.GetComponent<SceneManager>();
 
-		string labelText = sceneManager.GetAreaName(area);
-		areaLabel.Text = labelText;
+		areaLabel.Text = sceneManager.GetAreaName(area);
 	}
 }

@@ -95,7 +95,7 @@ public class TextXmlProxy : MonoBehaviour
 			// Convert string payload to int
 			int subAreaPos = System.Convert.ToInt32(subAreaIndex);
 			// Add to story texts array
-			_subAreaStoryTexts[subAreaPos - (int) 1] = parameterContent;
+			_subAreaStoryTexts[subAreaPos - 1] = parameterContent;
 		}
 		
 		else if (parameterName.StartsWith(WIN_TAG))
@@ -106,7 +106,7 @@ public class TextXmlProxy : MonoBehaviour
 			// Convert string payload to int
 			int subAreaPos = System.Convert.ToInt32(subAreaIndex);
 			// Add to win texts array
-			_backpackItemWinTexts[subAreaPos - (int) 1] = parameterContent;
+			_backpackItemWinTexts[subAreaPos - 1] = parameterContent;
 		}
 		
 		else if (parameterName.StartsWith(ITEM_TAG))
@@ -117,7 +117,7 @@ public class TextXmlProxy : MonoBehaviour
 			// Convert string payload to int
 			int subAreaPos = System.Convert.ToInt32(subAreaIndex);
 			// Add to item texts array
-			_backpackItemTexts[subAreaPos - (int) 1] = parameterContent;
+			_backpackItemTexts[subAreaPos - 1] = parameterContent;
 		}
 		
 		else if (parameterName.StartsWith(INTRO_TAG))
@@ -128,7 +128,7 @@ public class TextXmlProxy : MonoBehaviour
 			// Convert string payload to int
 			int subAreaPos = System.Convert.ToInt32(subAreaIndex);
 			// Add to introduction texts array
-			_introductionTexts[subAreaPos - (int) 1] = parameterContent;
+			_introductionTexts[subAreaPos - 1] = parameterContent;
 		}
 		
 		else if (parameterName.StartsWith(CONCLUSION_TAG))
@@ -139,7 +139,7 @@ public class TextXmlProxy : MonoBehaviour
 			// Convert string payload to int
 			int subAreaPos = System.Convert.ToInt32(subAreaIndex);
 			// Add to conclusion texts array
-			_conclusionTexts[subAreaPos - (int) 1] = parameterContent;
+			_conclusionTexts[subAreaPos - 1] = parameterContent;
 		}
 	}
 	
@@ -260,7 +260,7 @@ public class TextXmlProxy : MonoBehaviour
 	/// </param>
 	public string GetBackpackItemWinText(uint itemIndex)
 	{
-		return _backpackItemWinTexts[itemIndex - (uint) 1];
+		return _backpackItemWinTexts[itemIndex - 1];
 	}
 
     /// <summary>
@@ -274,7 +274,7 @@ public class TextXmlProxy : MonoBehaviour
     /// </param>
 	public string GetSubAreaStory(uint itemIndex)
 	{
-		return _subAreaStoryTexts[itemIndex - (uint) 1];
+		return _subAreaStoryTexts[itemIndex - 1];
 	}
 	
 	
@@ -289,7 +289,7 @@ public class TextXmlProxy : MonoBehaviour
 	/// </param>
 	public string GetItemText(uint itemIndex)
 	{		
-		return _backpackItemTexts[itemIndex - (uint) 1];
+		return _backpackItemTexts[itemIndex - 1];
 	}
 	
 	/// <summary>
@@ -303,7 +303,7 @@ public class TextXmlProxy : MonoBehaviour
 	/// </param>
 	public string GetIntroductionText(uint itemIndex)
 	{
-		return _introductionTexts[itemIndex - (uint) 1];
+		return _introductionTexts[itemIndex - 1];
 	}
 	
 	/// <summary>
@@ -317,6 +317,6 @@ public class TextXmlProxy : MonoBehaviour
 	/// </param>
 	public string GetConclusionText(uint itemIndex)
 	{
-		return _conclusionTexts[itemIndex - (uint) 1];
+		return _conclusionTexts[itemIndex - 1];
 	}
 }
