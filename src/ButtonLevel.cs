@@ -3,7 +3,7 @@ using UnityEngine;
 public class ButtonLevel : MonoBehaviour
 {
 	private UIBtnLoadScene _UIButton;
-	private SceneManager _sceneNames;
+	private SceneManager _sceneManager;
 	private uint _subAreaNumber;
 	private string _levelName;
 
@@ -17,18 +17,18 @@ public class ButtonLevel : MonoBehaviour
 			return;
 		}
 
-		GameObject sceneNamesObject = GameObject.Find(SceneManager.OBJECT_NAME);
+		GameObject sceneManagerObject = GameObject.Find(SceneManager.OBJECT_NAME);
 
-		if (!sceneNamesObject)
+		if (!sceneManagerObject)
 		{
-			Debug.LogWarning("SceneNames not defined in scene.");
+			Debug.LogWarning("SceneManager not defined in scene.");
 			return;
 		}
 
-		_sceneNames = sceneNamesObject.GetComponent<SceneManager>();
+		_sceneManager = sceneManagerObject.GetComponent<SceneManager>();
 
-		_subAreaNumber = _sceneNames.GetSubAreaNumber(Application.loadedLevelName);
-		_levelName = _sceneNames.levelNames[_subAreaNumber];
+		_subAreaNumber = _sceneManager.GetSubAreaNumber(Application.loadedLevelName);
+		_levelName = _sceneManager.levelNames[_subAreaNumber];
 		_UIButton.scene = _levelName;
 	}
 }

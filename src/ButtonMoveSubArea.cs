@@ -47,19 +47,19 @@ public class ButtonMoveSubArea : MonoBehaviour
 		/// SOURCE
 		uint sourceSubArea = _sceneManager.GetCurrentSubAreaNumber();
 				
-		/// DESTINY LEVEL
-		long destinySubAreaDifference = (int) sourceSubArea + (int) direction;
+		/// DESTINATION LEVEL
+		long destinationSubAreaNumber = (int) sourceSubArea + (int) direction;
 		
 		/// Check if the direction is to a valid levelsubarea
-		if (destinySubAreaDifference == 0
-		||  destinySubAreaDifference == _sceneManager.levelSubAreaNames.Length)
+		if (destinationSubAreaNumber == 0
+		||  destinationSubAreaNumber == _sceneManager.levelSubAreaNames.Length)
 		{	
 			_UIButton.controlIsEnabled = false;
 		}
 		else
 		{
-			if (destinySubAreaDifference < 0
-			||  destinySubAreaDifference > _sceneManager.levelSubAreaNames.Length)
+			if (destinationSubAreaNumber < 0
+			||  destinationSubAreaNumber > _sceneManager.levelSubAreaNames.Length)
 			{
 				_UIButton.controlIsEnabled = false;
 				Debug.LogWarning("Direction is out of bound.");
@@ -67,10 +67,10 @@ public class ButtonMoveSubArea : MonoBehaviour
 			}		
 		
 			/// Fetch the SubArea by its name
-			_moveToSubAreaName = _sceneManager.levelSubAreaNames[destinySubAreaDifference];
+			_moveToSubAreaName = _sceneManager.levelSubAreaNames[destinationSubAreaNumber];
 			
 			/// Fetch the Level of its name
-			string levelName = _sceneManager.levelNames[destinySubAreaDifference];
+			string levelName = _sceneManager.levelNames[destinationSubAreaNumber];
 			
 			/// Checks if the level was already visited
 			if (!PlayerID.HasLocked(levelName) ||PlayerID.IsLocked(levelName))

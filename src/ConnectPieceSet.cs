@@ -25,7 +25,7 @@ public class ConnectPieceSet : MonoBehaviour
     {
         do
         {
-            SufflePiecesOrientation();
+            ShufflePiecesOrientation();
             
             _numPiecesCorrect = 0;
             foreach (ConnectPiece connectPiece in _connectPieces)
@@ -39,7 +39,7 @@ public class ConnectPieceSet : MonoBehaviour
         while (_numPiecesCorrect > _maxNumPiecesCorrectAtStart);
     }
 
-    void SufflePiecesOrientation()
+    void ShufflePiecesOrientation()
     {
         System.Random rand = new System.Random();
 

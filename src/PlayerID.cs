@@ -4,7 +4,7 @@ public class PlayerID : MonoBehaviour
 {
 	private const string LAST_SCENE_NAME = "LastScene";
 	private const string HIGHSCORE_NAME = "HighestScore";
-	private const string STARTS_STATE_NAME = "StarsState";
+	private const string STARS_STATE_NAME = "StarsState";
 	private const string LOCKED_NAME = "Locked";
 	private const string VISITED_NAME = "Visited";
 	private const string INTRODUCTION_NAME = "Introduction";
@@ -52,24 +52,24 @@ public class PlayerID : MonoBehaviour
 
 	// Saving Wash Your Hands stars state
 
-	public static void SaveStarsState(string levelName, Score.StarsState startsState)
+	public static void SaveStarsState(string levelName, Score.StarsState starsState)
 	{
-		SaveInt(STARTS_STATE_NAME + levelName, (int)startsState);
+		SaveInt(STARS_STATE_NAME + levelName, (int)starsState);
 	}
 	
 	public static Score.StarsState GetStarsState(string levelName)
 	{
-		return (Score.StarsState)LoadInt(STARTS_STATE_NAME + levelName);
+		return (Score.StarsState)LoadInt(STARS_STATE_NAME + levelName);
 	}
 	
 	public static bool HasStarsState(string levelName)
 	{
-		return HasKey(STARTS_STATE_NAME + levelName);
+		return HasKey(STARS_STATE_NAME + levelName);
 	}
 	
 	public static void ClearStarsState(string levelName)
 	{
-		ClearKey(STARTS_STATE_NAME + levelName);
+		ClearKey(STARS_STATE_NAME + levelName);
 	}
 	
 	public static bool WasFinished(string levelName)
@@ -101,9 +101,9 @@ public class PlayerID : MonoBehaviour
 
 	// Visited state
 
-	public static void SetVisited(string subAreaName, bool locked)
+	public static void SetVisited(string subAreaName, bool visited)
 	{
-		SaveInt(VISITED_NAME + subAreaName, locked ? 1 : 0);
+		SaveInt(VISITED_NAME + subAreaName, visited ? 1 : 0);
 	}
 	
 	public static bool WasVisited(string subAreaName)
