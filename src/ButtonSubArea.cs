@@ -26,7 +26,7 @@ public class ButtonSubArea : MonoBehaviour
 		}
 		else
 		{
-			scoreStars.PlayAnim(0);
+			scoreStars.PlayAnim((int) Score.StarsState.NoStars);
 		}
 
 		return true;

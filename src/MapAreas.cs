@@ -22,7 +22,7 @@ public class MapAreas : MonoBehaviour
 			areaButtons[areaNumber].Hide(true);
 		}
 
-		for (uint levelNumber=1; levelNumber<=_sceneManager.LevelNumber; levelNumber++)
+		for (uint levelNumber=SceneManager.FIRST_LEVEL_INDEX; levelNumber<=_sceneManager.LevelNumber; levelNumber++)
 		{
 			string levelName = _sceneManager.levelNames[levelNumber];
 

@@ -31,7 +31,7 @@ public class PanelSubArea : MonoBehaviour
 		}
 		else
 		{
-			scoreStars.PlayAnim(0);
+			scoreStars.PlayAnim((int) Score.StarsState.NoStars);
 		}
 	}
 	
